@@ -13,6 +13,11 @@ namespace Voyager_Content_Manager
         // Remember Login Status
         internal bool loggedin = false;
 
+        public FormParent()
+        {
+            InitializeComponent();
+        }
+
         // Load event callback for the main form.
         internal void FormParent_Load(object sender, System.EventArgs e)
         {

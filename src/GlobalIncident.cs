@@ -303,6 +303,30 @@ namespace Voyager_Content_Manager
 			modified = false;
 		}
 
+		/// <summary>
+		/// Stores a new hidden type of this system (TYPEFILTERGUID its SGUID) and returns its guid.
+		/// </summary>
+		public static string Create(string incident_Type, string description, string details, string file_Doc, string edSect)
+		{
+			string incidentGuid = Guid.NewGuid().ToString("B").ToUpper();
+			FbParameter[] parameters = new FbParameter[6];
+			parameters[0]	= new FbParameter("@incidentGuid", incidentGuid);
+			parameters[1]	= new FbParameter("@incident_Type", incident_Type);
+			parameters[2]	= new FbParameter("@description", description);
+			parameters[3]	= new FbParameter("@details", details);
+			parameters[4]	= new FbParameter("@file_Doc", file_Doc);
+			parameters[5]	= new FbParameter("@edSect", edSect);
+			MWDatabaseConnection.executeSQL(@"
+                        INSERT INTO GLOBALINCIDENT (incidentGuid, incident_Type, description, details,
+                                file_Rep, file_DocA, file_DocE, canAdd, canRoadMap, canFilterEntity, canSortEntity,
+                                canFilterHistory, canFilterFuture, feeType, edSect, visible, typeFilterGuid)
+                            VALUES (@incidentGuid, @incident_Type, @description, @details,
+                                '', @file_Doc, @file_Doc, 'N', 'N', 'N', 'N',
+                                'N', 'N', 'N', @edSect, 'N', (SELECT SGUID FROM SETTINGSSYSTEM))
+                        ", parameters);
+			return incidentGuid;
+		}
+
 		public void Enable()
 		{
 			Enabled=true;
