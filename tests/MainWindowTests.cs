@@ -1,0 +1,65 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Voyager_Content_Manager.Tests
+{
+    public class MainWindowTests
+    {
+        [Fact]
+        public void EnablingFromBlankDocumentStoresChoicesAndShowsPageTabs()
+        {
+            string guid = Db.Incident("DOC", "Blank final demand", "VDT002.RPT", "DOC02", "N", 0);
+            frmContentManager main = UI.MainWindow();
+            Assert.False(UI.Get<ToolStripMenuItem>(main, "menuSave").Enabled);
+
+            UI.EnableDocument(main, guid, 2, 1, 1);
+
+            Assert.Equal("Y", Db.Value("SELECT VISIBLE FROM GLOBALINCIDENT WHERE INCIDENTGUID=@p0", guid));
+            var text = Db.Query("SELECT * FROM DOCUMENTTEXT WHERE INCIDENTGUID=@p0", guid).Rows[0];
+            Assert.Equal("DEFAULT", text["LETTERHEAD_SOURCE"].ToString());
+            Assert.Equal("N", text["SINGLELANGUAGE"].ToString());
+            // VDT002.RPT requires pages 1 and 2, not 3.
+            Assert.Equal("YYN", text["PAGE1_VISIBLE"].ToString() + text["PAGE2_VISIBLE"] + text["PAGE3_VISIBLE"]);
+            var tabs = UI.Get<TabControl>(main, "tabPages").TabPages.Cast<TabPage>().Select(t => t.Text);
+            Assert.Equal(new[] { "Demand", "Aanmaning", "Statement of Account", "Rekeningstaat" }, tabs);
+            Assert.True(UI.Get<ToolStripMenuItem>(main, "menuSave").Enabled);
+            main.Dispose();
+        }
+
+        [Fact]
+        public void SaveWithoutDocumentNameChangesNothing()
+        {
+            frmContentManager main = UI.MainWindow();
+            string visible = Db.Value("SELECT COUNT(*) FROM GLOBALINCIDENT WHERE VISIBLE='Y'");
+            bool stayedOpen = false;
+            var dialogs = UI.Answer(() => UI.Get<ToolStripMenuItem>(main, "menuEnableNewDocument").PerformClick(), add =>
+            {
+                Assert.Single(UI.Answer(() => UI.Click(add, "btnAccept")));
+                stayedOpen = add.Visible;
+                add.Close();
+            });
+            Assert.True(stayedOpen);
+            Assert.Null(main.currentDocument);
+            Assert.Equal(visible, Db.Value("SELECT COUNT(*) FROM GLOBALINCIDENT WHERE VISIBLE='Y'"));
+            main.Dispose();
+        }
+
+        [Fact]
+        public void EditorSaveStoresTheEditedPage()
+        {
+            string guid = Db.Incident("DOC", "Letter to edit", "VDT001.RPT", "DOC01", "N", 0);
+            frmContentManager main = UI.MainWindow();
+            UI.EnableDocument(main, guid, 1, 0, 1);
+            TabControl tabs = UI.Get<TabControl>(main, "tabPages");
+            tabs.SelectedIndex = 1;   // page 1 in Afrikaans
+            main.richTextMain.Text = "Geagte klient";
+            UI.Get<ToolStripMenuItem>(main, "menuSave").PerformClick();
+
+            GlobalIncident_Document stored = new GlobalIncident_Document(guid);
+            Assert.Contains("Geagte klient", stored.page1_A);
+            Assert.DoesNotContain("Geagte klient", stored.page1_E);
+            main.Dispose();
+        }
+    }
+}
