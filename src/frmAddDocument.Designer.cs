@@ -200,7 +200,7 @@ namespace Voyager_Content_Manager
             treeNode3});
             this.treeViewNewDoc.SelectedImageIndex = 0;
             this.treeViewNewDoc.ShowNodeToolTips = true;
-            this.treeViewNewDoc.Size = new System.Drawing.Size(196, 400);
+            this.treeViewNewDoc.Size = new System.Drawing.Size(196, 217);
             this.treeViewNewDoc.TabIndex = 19;
             this.treeViewNewDoc.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewNewDoc_AfterSelect);
             // 
@@ -229,7 +229,7 @@ namespace Voyager_Content_Manager
             this.richTextPreviewDoc.Location = new System.Drawing.Point(209, 295);
             this.richTextPreviewDoc.Name = "richTextPreviewDoc";
             this.richTextPreviewDoc.ReadOnly = true;
-            this.richTextPreviewDoc.Size = new System.Drawing.Size(592, 400);
+            this.richTextPreviewDoc.Size = new System.Drawing.Size(592, 217);
             this.richTextPreviewDoc.TabIndex = 23;
             this.richTextPreviewDoc.Text = "";
             // 

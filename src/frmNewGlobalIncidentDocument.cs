@@ -108,9 +108,9 @@ namespace Voyager_Content_Manager
             // 
             // txtDescription
             // 
-            this.txtDescription.Location = new System.Drawing.Point(110, 9);
+            this.txtDescription.Location = new System.Drawing.Point(120, 9);
             this.txtDescription.Name = "txtDescription";
-            this.txtDescription.Size = new System.Drawing.Size(300, 20);
+            this.txtDescription.Size = new System.Drawing.Size(290, 20);
             this.txtDescription.TabIndex = 0;
             // 
             // lstEdSect
@@ -125,17 +125,17 @@ namespace Voyager_Content_Manager
             "Warrants",
             "Notices",
             "Other"});
-            this.lstEdSect.Location = new System.Drawing.Point(110, 36);
+            this.lstEdSect.Location = new System.Drawing.Point(120, 36);
             this.lstEdSect.Name = "lstEdSect";
-            this.lstEdSect.Size = new System.Drawing.Size(300, 21);
+            this.lstEdSect.Size = new System.Drawing.Size(290, 21);
             this.lstEdSect.TabIndex = 1;
             // 
             // lstTemplate
             // 
             this.lstTemplate.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.lstTemplate.Location = new System.Drawing.Point(110, 63);
+            this.lstTemplate.Location = new System.Drawing.Point(120, 63);
             this.lstTemplate.Name = "lstTemplate";
-            this.lstTemplate.Size = new System.Drawing.Size(300, 21);
+            this.lstTemplate.Size = new System.Drawing.Size(290, 21);
             this.lstTemplate.TabIndex = 2;
             // 
             // btnOK

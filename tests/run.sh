@@ -14,11 +14,11 @@ bash "$here/db/create.sh" "$database"
 export STUB_DRIVE_C="$(mktemp -d)"
 mkdir -p "$STUB_DRIVE_C/Program Files/Galvano/VCM4"
 printf '[Database]\nDatabaseName=localhost:%s\n' "$database" > "$STUB_DRIVE_C/Program Files/Galvano/VCM4/mwdp.ini"
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
 export HOME="$STUB_DRIVE_C"   # Application.UserAppDataPath lies under it
 
 cd "$here/tests/bin/Debug/net48"
-runner="${NUGET_PACKAGES:-/root/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 set +e
 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" Tests.dll -noappdomain -parallel none -noshadow | tee "$STUB_DRIVE_C/tests.log"
 status=${PIPESTATUS[0]}
