@@ -33,6 +33,7 @@ namespace Voyager_Content_Manager
         public frmContentManager()
         {
             InitializeComponent();
+            refreshRichTextDimensions();
             setMenuItems();
         }
 
@@ -267,7 +268,6 @@ namespace Voyager_Content_Manager
             this.panelScroll.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
-            refreshRichTextDimensions();
         }
     }
 }

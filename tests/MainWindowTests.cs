@@ -1,3 +1,6 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -10,6 +13,12 @@ namespace Voyager_Content_Manager.Tests
         public void EnablingFromBlankDocumentStoresChoicesAndShowsPageTabs()
         {
             string guid = Db.Incident("DOC", "Blank final demand", "VDT002.RPT", "DOC02", "N", 0);
+            // The default letterhead gets an English image only.
+            Letterhead office = new Letterhead("{00000000-0000-0000-0000-00000000AA01}");
+            MemoryStream png = new MemoryStream();
+            new Bitmap(20, 10).Save(png, ImageFormat.Png);
+            office.letterheadImage_E = png.ToArray();
+            office.Update();
             frmContentManager main = UI.MainWindow();
             Assert.False(UI.Get<ToolStripMenuItem>(main, "menuSave").Enabled);
 
@@ -24,6 +33,10 @@ namespace Voyager_Content_Manager.Tests
             var tabs = UI.Get<TabControl>(main, "tabPages").TabPages.Cast<TabPage>().Select(t => t.Text);
             Assert.Equal(new[] { "Demand", "Aanmaning", "Statement of Account", "Rekeningstaat" }, tabs);
             Assert.True(UI.Get<ToolStripMenuItem>(main, "menuSave").Enabled);
+            Panel page = UI.Get<Panel>(main, "panelPage");
+            Assert.Equal(20, page.BackgroundImage.Width);
+            UI.Get<TabControl>(main, "tabPages").SelectedIndex = 1;
+            Assert.Null(page.BackgroundImage);
             main.Dispose();
         }
 
