@@ -11,6 +11,9 @@ namespace Voyager_Content_Manager.Tests
     /// </summary>
     static class Db
     {
+        // The program's settings file, as MWDatabaseConnection and frmLiveUpdate read it.
+        public static readonly IniFile Settings = new IniFile(@"C:\Program Files\Galvano\VCM4\mwdp.ini");
+
         public static string NewGuid()
         {
             return Guid.NewGuid().ToString("B").ToUpper();
@@ -25,7 +28,7 @@ namespace Voyager_Content_Manager.Tests
             string password = File.ReadAllLines("/etc/firebird/3.0/SYSDBA.password")
                 .First(l => l.StartsWith("ISC_PASSWORD=")).Substring(13).Trim('"');
             FbConnectionStringBuilder sb = new FbConnectionStringBuilder();
-            sb.Database = new IniFile(@"C:\Program Files\Galvano\VCM4\mwdp.ini").IniReadValue("Database", "DatabaseName");
+            sb.Database = Settings.IniReadValue("Database", "DatabaseName");
             sb.UserID = "SYSDBA";
             sb.Password = password;
             using (FbConnection connection = new FbConnection(sb.ConnectionString))

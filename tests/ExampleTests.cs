@@ -7,12 +7,10 @@ namespace Voyager_Content_Manager.Tests
 {
     public class ExampleTests
     {
-        static readonly IniFile settings = new IniFile(@"C:\Program Files\Galvano\VCM4\mwdp.ini");
-
         // Live Update from the shipped examples file; returns what the form said.
         static string LiveUpdate(string url)
         {
-            settings.IniWriteValue("LiveUpdate", "URL", url);
+            Db.Settings.IniWriteValue("LiveUpdate", "URL", url);
             frmLiveUpdate update = new frmLiveUpdate();
             update.Show();
             string status = UI.Get<Label>(update, "lblStatus").Text;
