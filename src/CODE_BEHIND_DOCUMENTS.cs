@@ -100,11 +100,12 @@ namespace Voyager_Content_Manager
             set
             {
                 // The modified flag is set only when the value actually changes, so an unchanged
-                // document skips the database write in Update.
+                // document skips the database write in Update. A change drops the cached letterhead.
                 if (m_letterHead_Source != value)
                 {
                     modified = true;
                     m_letterHead_Source = value;
+                    m_letterhead = null;
                 }
             }
 
@@ -128,9 +129,8 @@ namespace Voyager_Content_Manager
         {
             get
             {
-                // Only a non-null letterhead is cached. When no row is found or the source is
-                // NONE, the lookup runs again on every read. Changing letterHead_Source does not
-                // clear a letterhead that has already been cached.
+                // Only a non-null letterhead is cached, until letterHead_Source changes. When no
+                // row is found or the source is NONE, the lookup runs again on every read.
                 if (m_letterhead == null)
                 {
                     DataSet ds;
@@ -876,14 +876,12 @@ namespace Voyager_Content_Manager
         }
 
         /// <summary>
-        /// The decompressed bytes are read as UTF-16 in blocks of up to 4096 bytes, and the text is
-        /// then encoded back to UTF-16. A read that stops at an odd byte count can split a
-        /// character across two blocks.
+        /// The decompressed bytes are collected in blocks of up to 4096 bytes.
         /// </summary>
         private byte[] Decompress(byte[] byteData)
         {
 
-            string html = "";
+            MemoryStream html = new MemoryStream();
             int totalBytes = 0;
             byte[] data = new byte[4096];
             Stream gz = new System.IO.Compression.GZipStream(new MemoryStream(byteData), System.IO.Compression.CompressionMode.Decompress);
@@ -895,14 +893,14 @@ namespace Voyager_Content_Manager
                 if (bytes > 0)
                 {
                     totalBytes += bytes;
-                    html += System.Text.Encoding.Unicode.GetString(data, 0, bytes);
+                    html.Write(data, 0, bytes);
                 }
                 else
                     break;
             }
             gz.Close();
-            // The result is UTF-16 bytes, which PreparePageForDisplay then decodes as ASCII.
-            return System.Text.Encoding.Unicode.GetBytes(html);
+            // PreparePageForDisplay decodes the result as ASCII.
+            return html.ToArray();
         }
     }
 }

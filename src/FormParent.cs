@@ -27,6 +27,7 @@ namespace Voyager_Content_Manager
             {
                 frmLogin f = new frmLogin();
                 f.ShowDialog(this);
+                f.Dispose();
                 // Closing the login dialog without logging in ends the application instead of
                 // showing the main form.
                 if (!loggedin)

@@ -208,10 +208,11 @@ namespace Voyager_Content_Manager
 			m_FeeType = 'N';
 
 		}
-		public GlobalIncident(String tIncidentGuid)
+		public GlobalIncident(String tIncidentGuid) : this()
 		{
 			// Single quotes are doubled because the guid is pasted straight into the SQL text; a
-			// null guid becomes an empty string and so matches no row.
+			// null guid becomes an empty string and so matches no row, which leaves the empty
+			// constructor's values.
 			string safeIncidentGuid = (tIncidentGuid ?? string.Empty).Replace("'", "''");
 			DataSet dsQuery = MWDatabaseConnection.getSQLResult(
 				"SELECT * FROM GLOBALINCIDENT WHERE INCIDENTGUID='"+safeIncidentGuid+"'");

@@ -54,8 +54,7 @@ namespace Voyager_Content_Manager
             // GUID becomes an empty string.
             DataSet dS = MWDatabaseConnection.getSQLResult("SELECT * FROM DOCUMENTLETTERHEAD WHERE DOCUMENTLETTERHEADGUID='" + (lGuid ?? "").Replace("'", "''") + "'");
 
-            // When no row matches, every field stays null, and the default check below then throws
-            // on m_documentLetterheadGuid.ToString().
+            // When no row matches, every field stays null, and the letterhead is not the default.
             if (dS.Tables[0].Rows.Count > 0)
             {//Reset the letterhead details
                 DataRow dR = dS.Tables[0].Rows[0];
@@ -81,7 +80,7 @@ namespace Voyager_Content_Manager
             dS = MWDatabaseConnection.getSQLResult("SELECT SGUID, DOCUMENTLETTERHEADGUID FROM TEAMMEMBER WHERE SGUID=(SELECT SGUID FROM SETTINGSSYSTEM)");
             if (dS.Tables[0].Rows.Count > 0)
                 if (!dS.Tables[0].Rows[0]["SGUID"].Equals(DBNull.Value))
-                    if (dS.Tables[0].Rows[0]["DOCUMENTLETTERHEADGUID"].ToString().Equals(m_documentLetterheadGuid.ToString()))
+                    if (dS.Tables[0].Rows[0]["DOCUMENTLETTERHEADGUID"].ToString().Equals(m_documentLetterheadGuid))
                     {
                         defaultLetterhead = true;
                     }

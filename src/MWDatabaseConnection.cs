@@ -72,10 +72,13 @@ namespace Voyager_Content_Manager
                     cmd = new FbCommand(sqlstring, DBCon);
                 else
                     cmd = new FbCommand(sqlstring, DBCon, transaction);
-                FbDataAdapter da = new FbDataAdapter(cmd);
-                DataSet ds = new DataSet();
-                da.Fill(ds);
-                return ds;
+                using (cmd)
+                using (FbDataAdapter da = new FbDataAdapter(cmd))
+                {
+                    DataSet ds = new DataSet();
+                    da.Fill(ds);
+                    return ds;
+                }
             }
             catch (Exception ex)
             {
@@ -96,10 +99,13 @@ namespace Voyager_Content_Manager
             // are not used; an empty array adds none, a null array throws.
             foreach (FbParameter p in parameters)
                 cmd.Parameters.Add(p.ParameterName, p.Value);
-            FbDataAdapter da = new FbDataAdapter(cmd);
-            DataSet ds = new DataSet();
-            da.Fill(ds);
-            return ds;
+            using (cmd)
+            using (FbDataAdapter da = new FbDataAdapter(cmd))
+            {
+                DataSet ds = new DataSet();
+                da.Fill(ds);
+                return ds;
+            }
 
         }
 
@@ -148,7 +154,8 @@ namespace Voyager_Content_Manager
             else
                 cmd = new FbCommand(sqlstring, DBCon, transaction);
             cmd.CommandType = System.Data.CommandType.Text;
-            cmd.ExecuteNonQuery();
+            using (cmd)
+                cmd.ExecuteNonQuery();
         }
         public static void executeSQL(string sqlstring, FbParameter[] parameters)
         {
@@ -160,7 +167,8 @@ namespace Voyager_Content_Manager
             cmd.CommandType = System.Data.CommandType.Text;
             foreach (FbParameter p in parameters)
                 cmd.Parameters.Add(p.ParameterName, p.Value);
-            cmd.ExecuteNonQuery();
+            using (cmd)
+                cmd.ExecuteNonQuery();
         }
         public static void executeSQL(string sqlstring, FbTransaction txn)
         {
@@ -216,9 +224,15 @@ namespace Voyager_Content_Manager
             FbTransaction saveTxn = transaction;
             transaction = txn;
             // Commit clears the field, so the previously active transaction is put back
-            // afterwards.
-            Commit();
-            transaction = saveTxn;
+            // afterwards, also when the commit fails.
+            try
+            {
+                Commit();
+            }
+            finally
+            {
+                transaction = saveTxn;
+            }
         }
 
         public static void Rollback()
@@ -233,8 +247,14 @@ namespace Voyager_Content_Manager
         {
             FbTransaction saveTxn = transaction;
             transaction = txn;
-            Rollback();
-            transaction = saveTxn;
+            try
+            {
+                Rollback();
+            }
+            finally
+            {
+                transaction = saveTxn;
+            }
         }
 
 

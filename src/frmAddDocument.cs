@@ -233,6 +233,7 @@ namespace Voyager_Content_Manager
             frmSelectTemplate f = new frmSelectTemplate();
             f.Owner = this;
             f.ShowDialog();
+            f.Dispose();
         }
 
 

@@ -135,6 +135,7 @@ namespace Voyager_Content_Manager
         {
             frmAddDocument f = new frmAddDocument();
             f.ShowDialog(this);
+            f.Dispose();
         }
 
         private void menuSave_Click(object sender, EventArgs e)
@@ -153,6 +154,7 @@ namespace Voyager_Content_Manager
         {
             frmSMSManager f = new frmSMSManager();
             f.ShowDialog(this);
+            f.Dispose();
         }
 
         private void InitializeComponent()

@@ -134,6 +134,7 @@ namespace Voyager_Content_Manager
 			frmNewGlobalIncidentSMS frmNewSMS = new frmNewGlobalIncidentSMS();
 			// Adds nothing to this list by itself; Refresh must be pressed to see the new SMS.
 			frmNewSMS.ShowDialog(this);
+			frmNewSMS.Dispose();
 		}
 
 		/// <summary>

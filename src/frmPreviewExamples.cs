@@ -148,7 +148,7 @@ namespace Voyager_Content_Manager
                // clears the selection and shows no preview.
                if (initial_ExampleType.Length > 0)
                {
-                    treeViewNewDoc.SelectedNode = treeViewNewDoc.Nodes[initial_ExampleType].Nodes[initial_Example];
+                    treeViewNewDoc.SelectedNode = treeViewNewDoc.Nodes[initial_ExampleType]?.Nodes[initial_Example];
                }
           }
 

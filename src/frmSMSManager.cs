@@ -38,6 +38,7 @@ namespace Voyager_Content_Manager
         {
             frmNewSMS f = new frmNewSMS();
             f.ShowDialog(this);
+            f.Dispose();
         }
 
         private void btnRemove_Click(object sender, EventArgs e)

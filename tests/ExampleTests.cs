@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -39,6 +41,26 @@ namespace Voyager_Content_Manager.Tests
             Assert.Equal("Page 3 of 3", page.Text);
             Assert.False(UI.Get<Button>(preview, "btnNext").Enabled);
             preview.Dispose();
+
+            // With no examples file the tree stays empty and nothing is chosen, without an error.
+            Exception error = null;
+            ThreadExceptionEventHandler onError = (sender, e) => error = e.Exception;
+            Application.ThreadException += onError;
+            string folder = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            preview = new frmPreviewExamples("DOC02", "Final demand for payment");
+            try
+            {
+                preview.Show();
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(folder);
+                Application.ThreadException -= onError;
+            }
+            Assert.Null(error);
+            Assert.Empty(UI.Get<TreeView>(preview, "treeViewNewDoc").Nodes);
+            preview.Dispose();
         }
 
         [Fact]
@@ -70,6 +92,7 @@ namespace Voyager_Content_Manager.Tests
 
             var text = Db.Query("SELECT * FROM DOCUMENTTEXT WHERE INCIDENTGUID=@p0", guid).Rows[0];
             Assert.Contains("Statement of account", text["PAGE2_E"].ToString());
+            Assert.EndsWith("\\par}", text["PAGE2_E"].ToString());
             Assert.Contains("Rekeningstaat", text["PAGE2_A"].ToString());
             Assert.Equal("Y", text["PAGE3_VISIBLE"].ToString());
             Assert.Contains("This is our final demand", main.richTextMain.Text);

@@ -22,7 +22,15 @@ namespace Voyager_Content_Manager.Tests
             frmContentManager main = UI.MainWindow();
             Assert.False(UI.Get<ToolStripMenuItem>(main, "menuSave").Enabled);
 
-            UI.EnableDocument(main, guid, 2, 1, 1);
+            Rectangle tree = Rectangle.Empty, preview = Rectangle.Empty, buttons = Rectangle.Empty;
+            UI.EnableDocument(main, guid, 2, 1, 1, add =>
+            {
+                tree = UI.Get<TreeView>(add, "treeViewNewDoc").Bounds;
+                preview = UI.Get<RichTextBox>(add, "richTextPreviewDoc").Bounds;
+                buttons = UI.Get<Panel>(add, "panel1").Bounds;
+            });
+            // Save and Cancel lie below the tree and the preview, not under them.
+            Assert.True(tree.Bottom <= buttons.Top && preview.Bottom <= buttons.Top);
 
             Assert.Equal("Y", Db.Value("SELECT VISIBLE FROM GLOBALINCIDENT WHERE INCIDENTGUID=@p0", guid));
             var text = Db.Query("SELECT * FROM DOCUMENTTEXT WHERE INCIDENTGUID=@p0", guid).Rows[0];

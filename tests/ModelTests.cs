@@ -39,10 +39,9 @@ namespace Voyager_Content_Manager.Tests
                 GlobalIncident_Document document = new GlobalIncident_Document();
                 document.letterHead_Source = "DEFAULT";
                 Assert.Equal(OfficeLetterhead, document.letterhead.documentLetterheadGuid);
-                document = new GlobalIncident_Document();
                 document.letterHead_Source = "PLAINTIFF";
                 Assert.Equal(plaintiff, document.letterhead.documentLetterheadGuid);
-                document = new GlobalIncident_Document();
+                document.letterHead_Source = "NONE";
                 Assert.Null(document.letterhead);
             }
             finally
@@ -118,6 +117,18 @@ namespace Voyager_Content_Manager.Tests
             Assert.Equal("committed", seen.Tables[0].Rows[0][0].ToString());
             MWDatabaseConnection.Commit(txn);
             Assert.Equal("1", Db.Value("SELECT COUNT(*) FROM MISCELLANEOUS_DEF WHERE MISCDEFGUID=@p0", committed));
+
+            // A commit that the server refuses (tests/run.sh adds the trigger): later commands do
+            // not join that transaction, so one made before its rollback fails instead of being lost.
+            txn = MWDatabaseConnection.getNewTransaction();
+            MWDatabaseConnection.getSQLResult("SELECT RDB$SET_CONTEXT('USER_TRANSACTION', 'REFUSE', '1') FROM RDB$DATABASE", txn);
+            Assert.ThrowsAny<Exception>(() => MWDatabaseConnection.Commit(txn));
+            string after = Db.NewGuid();
+            const string insertAfter = "INSERT INTO MISCELLANEOUS_DEF (MISCDEFGUID, DESCRIPTION) VALUES (@p0, 'after')";
+            Assert.ThrowsAny<Exception>(() => Db.Execute(insertAfter, after));
+            MWDatabaseConnection.Rollback(txn);
+            Db.Execute(insertAfter, after);
+            Assert.Equal("1", Db.Value("SELECT COUNT(*) FROM MISCELLANEOUS_DEF WHERE MISCDEFGUID=@p0", after));
         }
 
         [Fact]

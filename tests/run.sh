@@ -9,6 +9,13 @@ for i in $(seq 30); do (echo > /dev/tcp/127.0.0.1/3050) 2>/dev/null && break; sl
 database=/var/lib/firebird/3.0/data/tests.fdb
 rm -f "$database"
 bash "$here/db/create.sh" "$database"
+# Refuses a commit whose transaction asks for it, for the test of a failed commit.
+. /etc/firebird/3.0/SYSDBA.password
+isql-fb -q -bail -user SYSDBA -password "$ISC_PASSWORD" "localhost:$database" <<'SQL'
+SET TERM ^;
+CREATE TRIGGER REFUSE_COMMIT ON TRANSACTION COMMIT AS DECLARE X INT; BEGIN
+    IF (RDB$GET_CONTEXT('USER_TRANSACTION', 'REFUSE') = '1') THEN X = 1 / 0; END^
+SQL
 
 # The kernel32 stub maps C:\ to this folder; mwdp.ini points at the test database.
 export STUB_DRIVE_C="$(mktemp -d)"
