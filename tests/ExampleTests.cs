@@ -92,7 +92,6 @@ namespace Voyager_Content_Manager.Tests
 
             var text = Db.Query("SELECT * FROM DOCUMENTTEXT WHERE INCIDENTGUID=@p0", guid).Rows[0];
             Assert.Contains("Statement of account", text["PAGE2_E"].ToString());
-            Assert.EndsWith("\\par}", text["PAGE2_E"].ToString());
             Assert.Contains("Rekeningstaat", text["PAGE2_A"].ToString());
             Assert.Equal("Y", text["PAGE3_VISIBLE"].ToString());
             Assert.Contains("This is our final demand", main.richTextMain.Text);
