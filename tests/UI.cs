@@ -65,7 +65,7 @@ namespace Voyager_Content_Manager.Tests
 
         /// <summary>
         /// Runs the action; each modal dialog that opens meanwhile gets the next answer, or is
-        /// closed when none is left; closed ones are disposed after. Returns the dialogs' titles and texts.
+        /// closed when none is left. Returns the dialogs' titles and texts.
         /// </summary>
         public static List<string> Answer(Action action, params Action<Form>[] answers)
         {
@@ -94,12 +94,7 @@ namespace Voyager_Content_Manager.Tests
             finally
             {
                 timer.Stop();
-                // A closed modal dialog is only hidden; disposed now, while its owner still lives.
-                foreach (Form f in handled.Where(f => !f.Visible).ToList())
-                {
-                    handled.Remove(f);
-                    f.Dispose();
-                }
+                handled.RemoveWhere(f => !f.Visible);
             }
             return seen;
         }
