@@ -78,63 +78,55 @@ namespace Voyager_Content_Manager
                     }
 
                     XmlNodeList nodesXml;
-                    XmlNode xmlNode;
                     // Root nodes are keyed by the section code, so the code passed to the
                     // constructor must match one of DOC01 to DOC07 exactly.
                     nodesXml = exampleXmlDoc.DocumentElement.SelectNodes("./ExampleDocument[@Section='DOC01']");
                     treeViewNewDoc.Nodes.Add("DOC01", "Letters", 0, 0);
                     foreach (XmlNode nodeXml in nodesXml)
                     {
-                         xmlNode = (XmlNode)nodeXml;
                          // Each child uses its trimmed title as both key and text, so titles must
                          // be unique within a section for selection by name to find the right
                          // node. An entry with no Title element throws and ends the loading of
                          // every later section.
-                         treeViewNewDoc.Nodes["DOC01"].Nodes.Add(xmlNode.SelectSingleNode("./Title").InnerText.Trim(), xmlNode.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
+                         treeViewNewDoc.Nodes["DOC01"].Nodes.Add(nodeXml.SelectSingleNode("./Title").InnerText.Trim(), nodeXml.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
                     }
 
                     nodesXml = exampleXmlDoc.DocumentElement.SelectNodes("./ExampleDocument[@Section='DOC02']");
                     treeViewNewDoc.Nodes.Add("DOC02", "Final Demands", 0, 0);
                     foreach (XmlNode nodeXml in nodesXml)
                     {
-                         xmlNode = (XmlNode)nodeXml;
-                         treeViewNewDoc.Nodes["DOC02"].Nodes.Add(xmlNode.SelectSingleNode("./Title").InnerText.Trim(), xmlNode.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
+                         treeViewNewDoc.Nodes["DOC02"].Nodes.Add(nodeXml.SelectSingleNode("./Title").InnerText.Trim(), nodeXml.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
                     }
 
                     nodesXml = exampleXmlDoc.DocumentElement.SelectNodes("./ExampleDocument[@Section='DOC03']");
                     treeViewNewDoc.Nodes.Add("DOC03", "Summonses", 0, 0);
                     foreach (XmlNode nodeXml in nodesXml)
                     {
-                         xmlNode = (XmlNode)nodeXml;
-                         treeViewNewDoc.Nodes["DOC03"].Nodes.Add(xmlNode.SelectSingleNode("./Title").InnerText.Trim(), xmlNode.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
+                         treeViewNewDoc.Nodes["DOC03"].Nodes.Add(nodeXml.SelectSingleNode("./Title").InnerText.Trim(), nodeXml.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
                     }
                     nodesXml = exampleXmlDoc.DocumentElement.SelectNodes("./ExampleDocument[@Section='DOC04']");
                     treeViewNewDoc.Nodes.Add("DOC04", "Judgments", 0, 0);
                     foreach (XmlNode nodeXml in nodesXml)
                     {
-                         xmlNode = (XmlNode)nodeXml;
-                         treeViewNewDoc.Nodes["DOC04"].Nodes.Add(xmlNode.SelectSingleNode("./Title").InnerText.Trim(), xmlNode.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
+                         treeViewNewDoc.Nodes["DOC04"].Nodes.Add(nodeXml.SelectSingleNode("./Title").InnerText.Trim(), nodeXml.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
                     }
                     nodesXml = exampleXmlDoc.DocumentElement.SelectNodes("./ExampleDocument[@Section='DOC05']");
                     treeViewNewDoc.Nodes.Add("DOC05", "Warrants", 0, 0);
                     foreach (XmlNode nodeXml in nodesXml)
                     {
-                         xmlNode = (XmlNode)nodeXml;
-                         treeViewNewDoc.Nodes["DOC05"].Nodes.Add(xmlNode.SelectSingleNode("./Title").InnerText.Trim(), xmlNode.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
+                         treeViewNewDoc.Nodes["DOC05"].Nodes.Add(nodeXml.SelectSingleNode("./Title").InnerText.Trim(), nodeXml.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
                     }
                     nodesXml = exampleXmlDoc.DocumentElement.SelectNodes("./ExampleDocument[@Section='DOC06']");
                     treeViewNewDoc.Nodes.Add("DOC06", "Notices", 0, 0);
                     foreach (XmlNode nodeXml in nodesXml)
                     {
-                         xmlNode = (XmlNode)nodeXml;
-                         treeViewNewDoc.Nodes["DOC06"].Nodes.Add(xmlNode.SelectSingleNode("./Title").InnerText.Trim(), xmlNode.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
+                         treeViewNewDoc.Nodes["DOC06"].Nodes.Add(nodeXml.SelectSingleNode("./Title").InnerText.Trim(), nodeXml.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
                     }
                     nodesXml = exampleXmlDoc.DocumentElement.SelectNodes("./ExampleDocument[@Section='DOC07']");
                     treeViewNewDoc.Nodes.Add("DOC07", "Other", 0, 0);
                     foreach (XmlNode nodeXml in nodesXml)
                     {
-                         xmlNode = (XmlNode)nodeXml;
-                         treeViewNewDoc.Nodes["DOC07"].Nodes.Add(xmlNode.SelectSingleNode("./Title").InnerText.Trim(), xmlNode.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
+                         treeViewNewDoc.Nodes["DOC07"].Nodes.Add(nodeXml.SelectSingleNode("./Title").InnerText.Trim(), nodeXml.SelectSingleNode("./Title").InnerText.Trim(), 1, 1);
                     }
 
                }
@@ -163,11 +155,11 @@ namespace Voyager_Content_Manager
                     // The example's content is looked up by its display title.
                     currentDocument = new GlobalIncident_DocumentExample(treeViewNewDoc.SelectedNode.Text);
                     richTextPreviewDoc.Rtf = currentDocument.page1_E;
-                    richTextPreviewDoc.ZoomFactor = (float)0.70;
+                    richTextPreviewDoc.ZoomFactor = 0.70F;
                     // Setting the zoom twice, to a different value first, forces the control to
                     // apply 0.75 again, since loading new RTF resets the zoom while the property
                     // can still report the old value and ignore an equal one.
-                    richTextPreviewDoc.ZoomFactor = (float)0.75;
+                    richTextPreviewDoc.ZoomFactor = 0.75F;
                     currentPage = 1;
 
                     // The page count is the highest visible page, not the number of visible pages:
@@ -232,9 +224,9 @@ namespace Voyager_Content_Manager
                     richTextPreviewDoc.Rtf = currentDocument.page5_E;
                }
                lblPageNumber.Text = "Page " + currentPage.ToString() + " of " + numberOfPages.ToString();
-               richTextPreviewDoc.ZoomFactor = (float)0.70;
+               richTextPreviewDoc.ZoomFactor = 0.70F;
                // Reapplies the zoom after the RTF swap, as on selection.
-               richTextPreviewDoc.ZoomFactor = (float)0.75;
+               richTextPreviewDoc.ZoomFactor = 0.75F;
           }
 
           /// <summary>
@@ -310,8 +302,8 @@ namespace Voyager_Content_Manager
                     richTextPreviewDoc.Rtf = currentDocument.page2_E;
                }
                lblPageNumber.Text = "Page " + currentPage.ToString() + " of " + numberOfPages.ToString();
-               richTextPreviewDoc.ZoomFactor = (float)0.70;
-               richTextPreviewDoc.ZoomFactor = (float)0.75;
+               richTextPreviewDoc.ZoomFactor = 0.70F;
+               richTextPreviewDoc.ZoomFactor = 0.75F;
           }
 
 		    /// <summary>
