@@ -46,7 +46,7 @@ namespace Voyager_Content_Manager
         private Letterhead m_letterhead;
         private string m_letterHead_Source;
         private DocumentTemplate m_Template;
-        private Boolean m_singeLanguage;
+        private Boolean m_singleLanguage;
         private Boolean m_singleLanguageFieldExists;
 
         #endregion
@@ -81,7 +81,7 @@ namespace Voyager_Content_Manager
                 // next read of Template builds it from the new value.
                 if (m_Template != null)
                 {
-                    m_Template = m_Template = new DocumentTemplate(file_DocE);
+                    m_Template = new DocumentTemplate(file_DocE);
                 }
             }
         }
@@ -472,13 +472,13 @@ namespace Voyager_Content_Manager
         /// </summary>
         public bool SingleLanguage
         {
-            get { return m_singeLanguage; }
+            get { return m_singleLanguage; }
             set
             {
-                if (m_singeLanguage != value)
+                if (m_singleLanguage != value)
                 {
                     modified = true;
-                    m_singeLanguage = value;
+                    m_singleLanguage = value;
                 }
             }
         }
@@ -527,7 +527,7 @@ namespace Voyager_Content_Manager
             m_letterhead = null;
             m_letterHead_Source = "NONE";
             m_Template = null;
-            m_singeLanguage = false;
+            m_singleLanguage = false;
             m_singleLanguageFieldExists = false;
 
         }
@@ -599,18 +599,18 @@ namespace Voyager_Content_Manager
                 {
                     if (myDataSet.Tables[0].Rows[0]["SINGLELANGUAGE"].ToString() == "Y")
                     {
-                        m_singeLanguage = true;
+                        m_singleLanguage = true;
                         m_singleLanguageFieldExists = true;
                     }
                     else
                     {
-                        m_singeLanguage = false;
+                        m_singleLanguage = false;
                         m_singleLanguageFieldExists = true;
                     }
                 }
                 catch 
                 {
-                    m_singeLanguage = false;
+                    m_singleLanguage = false;
                     m_singleLanguageFieldExists = false;
                 }
             }
@@ -636,32 +636,32 @@ namespace Voyager_Content_Manager
                     // the English text, but the in-memory Afrikaans fields stay unchanged until
                     // after the write.
                     myParms = new FirebirdSql.Data.FirebirdClient.FbParameter[21];
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                         myParms[0] = new FirebirdSql.Data.FirebirdClient.FbParameter("@0", page1_E);
                     else
                         myParms[0] = new FirebirdSql.Data.FirebirdClient.FbParameter("@0", page1_A);
                     myParms[1] = new FirebirdSql.Data.FirebirdClient.FbParameter("@1", page1_E);
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                         myParms[2] = new FirebirdSql.Data.FirebirdClient.FbParameter("@2", page2_E);
                     else
                         myParms[2] = new FirebirdSql.Data.FirebirdClient.FbParameter("@2", page2_A);
                     myParms[3] = new FirebirdSql.Data.FirebirdClient.FbParameter("@3", page2_E);
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                         myParms[4] = new FirebirdSql.Data.FirebirdClient.FbParameter("@4", page3_E);
                     else
                         myParms[4] = new FirebirdSql.Data.FirebirdClient.FbParameter("@4", page3_A);
                     myParms[5] = new FirebirdSql.Data.FirebirdClient.FbParameter("@5", page3_E);
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                         myParms[6] = new FirebirdSql.Data.FirebirdClient.FbParameter("@6", page4_E);
                     else
                         myParms[6] = new FirebirdSql.Data.FirebirdClient.FbParameter("@6", page4_A);
                     myParms[7] = new FirebirdSql.Data.FirebirdClient.FbParameter("@7", page4_E);
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                         myParms[8] = new FirebirdSql.Data.FirebirdClient.FbParameter("@8", page5_E);
                     else
                         myParms[8] = new FirebirdSql.Data.FirebirdClient.FbParameter("@8", page5_A);
                     myParms[9] = new FirebirdSql.Data.FirebirdClient.FbParameter("@9", page5_E);
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                         myParms[10] = new FirebirdSql.Data.FirebirdClient.FbParameter("@10", page6_E);
                     else
                         myParms[10] = new FirebirdSql.Data.FirebirdClient.FbParameter("@10", page6_A);
@@ -673,7 +673,7 @@ namespace Voyager_Content_Manager
                     myParms[16] = new FirebirdSql.Data.FirebirdClient.FbParameter("@16", (page5_Visible) ? "Y" : "N");
                     myParms[17] = new FirebirdSql.Data.FirebirdClient.FbParameter("@17", (page6_Visible) ? "Y" : "N");
                     myParms[18] = new FirebirdSql.Data.FirebirdClient.FbParameter("@18", letterHead_Source);
-                    myParms[19] = new FirebirdSql.Data.FirebirdClient.FbParameter("@19", (m_singeLanguage) ? "Y" : "N");
+                    myParms[19] = new FirebirdSql.Data.FirebirdClient.FbParameter("@19", (m_singleLanguage) ? "Y" : "N");
                     // The document-text row is identified by documentTextGuid. That value is only
                     // set when the loading constructor finds a row, so otherwise the UPDATE
                     // matches no row.
@@ -682,7 +682,7 @@ namespace Voyager_Content_Manager
                     // This runs after the write, so the in-memory Afrikaans text only matches what
                     // was stored once the UPDATE has returned. These are field writes, so modified
                     // is not set again.
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                     { m_page1_A = m_page1_E; m_page2_A = m_page2_E; m_page3_A = m_page3_E; m_page4_A = m_page4_E; m_page5_A = m_page5_E; m_page6_A = m_page6_E; }
                 }
                 else
@@ -691,7 +691,7 @@ namespace Voyager_Content_Manager
                     // the property setters, which may set modified again, but modified is cleared
                     // at the end anyway. The single-language flag itself is not stored because
                     // this statement has no SINGLELANGUAGE column.
-                    if (m_singeLanguage)
+                    if (m_singleLanguage)
                     { page1_A = page1_E; page2_A = page2_E; page3_A = page3_E; page4_A = page4_E; page5_A = page5_E; page6_A = page6_E; }
                     // There are twenty parameters here and the GUID is @19. The count and the
                     // numbering have to stay in step with the SQL text below.
@@ -881,8 +881,7 @@ namespace Voyager_Content_Manager
         private byte[] Decompress(byte[] byteData)
         {
 
-            MemoryStream html = new MemoryStream();
-            int totalBytes = 0;
+            MemoryStream decompressed = new MemoryStream();
             byte[] data = new byte[4096];
             Stream gz = new System.IO.Compression.GZipStream(new MemoryStream(byteData), System.IO.Compression.CompressionMode.Decompress);
             while (true)
@@ -892,15 +891,14 @@ namespace Voyager_Content_Manager
                 int bytes = gz.Read(data, 0, data.Length);
                 if (bytes > 0)
                 {
-                    totalBytes += bytes;
-                    html.Write(data, 0, bytes);
+                    decompressed.Write(data, 0, bytes);
                 }
                 else
                     break;
             }
             gz.Close();
             // PreparePageForDisplay decodes the result as ASCII.
-            return html.ToArray();
+            return decompressed.ToArray();
         }
     }
 }
