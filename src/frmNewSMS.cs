@@ -131,10 +131,10 @@ namespace Voyager_Content_Manager
 		/// <param name="e"></param>
 		private void btnNew_Click(object sender, EventArgs e)
 		{
-			frmNewGlobalIncidentSMS frmNewSMS = new frmNewGlobalIncidentSMS();
+			frmNewGlobalIncidentSMS f = new frmNewGlobalIncidentSMS();
 			// Adds nothing to this list by itself; Refresh must be pressed to see the new SMS.
-			frmNewSMS.ShowDialog(this);
-			frmNewSMS.Dispose();
+			f.ShowDialog(this);
+			f.Dispose();
 		}
 
 		/// <summary>
