@@ -348,7 +348,7 @@ namespace Voyager_Content_Manager
 
 		public static GlobalIncident[] getClientSMSIncidents(bool includeActiveIncidents, bool includeInactiveIncidents)
 		{
-			DataSet dsQuery = new DataSet();
+			DataSet dsQuery;
 			// Returns text-message types that apply to every installation (filter 0), to this
 			// system's own guid, or to the portal indicator of the team member with that guid.
 			string queryString = @"SELECT INCIDENTGUID
@@ -388,7 +388,7 @@ namespace Voyager_Content_Manager
 		/// </summary>
 		public static GlobalIncident[] getClientCustomIncidents(bool includeActiveIncidents, bool includeInactiveIncidents)
 		{
-			DataSet dsQuery = new DataSet();
+			DataSet dsQuery;
 			string queryString = @"SELECT INCIDENTGUID
                                     FROM GLOBALINCIDENT
                                         WHERE INCIDENT_TYPE='CUS'

@@ -65,8 +65,8 @@ namespace Voyager_Content_Manager
             StringBuilder temp = new StringBuilder(255);
             // The empty-string default means a missing key and an empty value cannot be told
             // apart.
-            int i = GetPrivateProfileString(Section, Key, "", temp,
-                                            255, this.path);
+            GetPrivateProfileString(Section, Key, "", temp,
+                                    255, this.path);
             return temp.ToString();
 
         }

@@ -284,9 +284,7 @@ namespace Voyager_Content_Manager
                     break;
             }
 
-            string sqlstr = "";
-
-            sqlstr = "insert into SQLLog (SQLStatement, CommandType) values (@SQLStatement, @CommandType)";
+            string sqlstr = "insert into SQLLog (SQLStatement, CommandType) values (@SQLStatement, @CommandType)";
             FbCommand cmd = new FbCommand(sqlstr, DBCon);
             cmd.CommandType = System.Data.CommandType.Text;
             // Single quotes become backticks, so the logged text can differ from the statement
